@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Starts Debian's PostgreSQL 15 cluster, gives the role postgres a password, creates the database
+# renmeren and loads the schemas. Runs as root; safe to run again.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+pg_ctlcluster 15 main status >/dev/null || pg_ctlcluster 15 main start
+runuser -u postgres -- psql -q -c "ALTER ROLE postgres PASSWORD 'postgres'"
+runuser -u postgres -- psql -tAc "SELECT 1 FROM pg_database WHERE datname = 'renmeren'" | grep -q 1 \
+    || runuser -u postgres -- createdb renmeren
+PGPASSWORD=postgres PGOPTIONS="-c client_min_messages=warning" psql -q -h 127.0.0.1 -U postgres -d renmeren -v ON_ERROR_STOP=1 \
+    -f db/schema.sql -f stubs/CommonService/CommonProc/POS_O2OPAY.sql
