@@ -84,11 +84,9 @@ namespace RenmeRen.DBProc
             msgInfo = null;
 
             // Order number is the register number, then the receipt number right-padded with zeros
-            // to 7 characters, then the 12-hour time. For example, sktno "01" with jlbh "123" at
-            // 14:05:09 gives "01123000002050 9" without the space, i.e. "0112300000020509".
-            // Because the time is 12-hour, the same time in the morning and afternoon gives the
-            // same value.
-            String orderno = sktno + jlbh.PadRight(7, '0') + DateTime.Now.ToString("hhmmss");
+            // to 7 characters, then the 24-hour time. For example, sktno "01" with jlbh "123" at
+            // 14:05:09 gives "011230000140509".
+            String orderno = sktno + jlbh.PadRight(7, '0') + DateTime.Now.ToString("HHmmss");
 
             P_PosO2OPay req = new P_PosO2OPay()
             {
