@@ -173,20 +173,23 @@ namespace RenmeRen.Tests
         [InlineData("N")]
         public void GoodsList_IsSignedExactlyWhenSent(string setting)
         {
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            config.AppSettings.Settings["CFG_GALRIVEL_GOODSLIST"].Value = setting;
-            config.Save();
-            ConfigurationManager.RefreshSection("appSettings");
+            SetGoodsList(setting);
             try
             {
                 Assert.Equal("1", Sale(NewOrderNum(), WECHAT_CODE, "150", "[{\"goodsId\":\"A01\",\"qty\":1}]").Status);
             }
             finally
             {
-                config.AppSettings.Settings["CFG_GALRIVEL_GOODSLIST"].Value = "N";
-                config.Save();
-                ConfigurationManager.RefreshSection("appSettings");
+                SetGoodsList("N");
             }
+        }
+
+        static void SetGoodsList(string setting)
+        {
+            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings["CFG_GALRIVEL_GOODSLIST"].Value = setting;
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         [Fact]
