@@ -123,9 +123,10 @@ namespace Gateway
             Order order;
             if (!orders.TryGetValue(orig, out order) || !order.Paid)
                 return Fail("原订单不存在或未支付");
-            if (long.Parse((String)order.Fields["txamt"]) - order.Refunded < long.Parse(txamt))
+            long amount = long.Parse(txamt);
+            if (long.Parse((String)order.Fields["txamt"]) - order.Refunded < amount)
                 return Fail("退款金额超过可退金额");
-            order.Refunded += long.Parse(txamt);
+            order.Refunded += amount;
             return Success(new JObject
             {
                 ["orderNum"] = req["orderNum"], ["origOrderNum"] = orig, ["txamt"] = txamt, ["chcd"] = order.Fields["chcd"],
