@@ -93,7 +93,7 @@ namespace RenmeRen.Tests
             Assert.NotNull(resp.PayTime);
 
             DataRow row = Assert.Single(Recorded(orderNum));
-            Assert.Contains((string)row["orderno"], new[] { "011230000" + before.ToString("HHmmss"), "011230000" + after.ToString("HHmmss") });
+            Assert.Contains((string)row["orderno"], new[] { "010000123" + before.ToString("HHmmss"), "010000123" + after.ToString("HHmmss") });
             Assert.Equal("SALE", row["apptype"]);
             Assert.Equal("WECHAT", row["buyercode"]);
             Assert.Equal("08", row["paycode"]);

@@ -83,10 +83,10 @@ namespace RenmeRen.DBProc
         {
             msgInfo = null;
 
-            // Order number is the register number, then the receipt number right-padded with zeros
+            // Order number is the register number, then the receipt number left-padded with zeros
             // to 7 characters, then the 24-hour time. For example, sktno "01" with jlbh "123" at
-            // 14:05:09 gives "011230000140509".
-            String orderno = sktno + jlbh.PadRight(7, '0') + DateTime.Now.ToString("HHmmss");
+            // 14:05:09 gives "010000123140509".
+            String orderno = sktno + jlbh.PadLeft(7, '0') + DateTime.Now.ToString("HHmmss");
 
             P_PosO2OPay req = new P_PosO2OPay()
             {
