@@ -110,14 +110,10 @@ namespace RenmeRen.Bussiness
 
             string retmsg = string.Empty;
 
-            string url = para.Url;
-
-
-            if (NetUtils.PostTrans_Json(url, json, ref retmsg))
+            if (NetUtils.PostTrans_Json(para.Url, json, ref retmsg))
             {
-                res = new R_BarcodePay();
                 // If the reply is not valid JSON, this parse throws instead of returning false.
-                JObject jobj = JObject.Parse(retmsg);
+                JObject.Parse(retmsg);
 
                 res = JsonHelper.FromJson<R_BarcodePay>(retmsg);
 
@@ -200,13 +196,9 @@ namespace RenmeRen.Bussiness
 
             string retmsg = string.Empty;
 
-            string url = para.Url;
-
-
-            if (NetUtils.PostTrans_Json(url, json, ref retmsg))
+            if (NetUtils.PostTrans_Json(para.Url, json, ref retmsg))
             {
-                res = new R_Query();
-                JObject jobj = JObject.Parse(retmsg);
+                JObject.Parse(retmsg);
 
                 res = JsonHelper.FromJson<R_Query>(retmsg);
 
@@ -294,13 +286,9 @@ namespace RenmeRen.Bussiness
 
             string retmsg = string.Empty;
 
-            string url = para.Url;
-
-
-            if (NetUtils.PostTrans_Json(url, json, ref retmsg))
+            if (NetUtils.PostTrans_Json(para.Url, json, ref retmsg))
             {
-                res = new R_Refund();
-                JObject jobj = JObject.Parse(retmsg);
+                JObject.Parse(retmsg);
 
                 res = JsonHelper.FromJson<R_Refund>(retmsg);
 

@@ -41,10 +41,9 @@ namespace RenmeRen.DBProc
             StringBuilder sql = new StringBuilder();
             try
             {
-                Object para = new Object();
                 // The parameters are bound, not concatenated. Only the first matching row is read.
                 sql.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2 from POS_INTERFACE WHERE FDBH=:FDBH AND ID= :ID ");
-                para = new { FDBH = nFdbh, ID = intId };
+                Object para = new { FDBH = nFdbh, ID = intId };
                 DataTable dt = DbHelper.SelectAll(sql.ToString(), para);
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -93,7 +92,7 @@ namespace RenmeRen.DBProc
                 Orderno = orderno,
                 PayCode = payCode,
                 PosId = sktno,
-                ReceiptNo = jlbh.ToString(),
+                ReceiptNo = jlbh,
                 AppType = tradeType,
                 BuyerCode = channelType,
                 Guid = Guid.NewGuid().ToString("N")

@@ -87,7 +87,7 @@ namespace RenmeRen.Proc
             real_req.GoodsList = reqObj.Attach;
 
             bool result = false;
-            R_BarcodePay res = new R_BarcodePay();
+            R_BarcodePay res;
 
             // False means the gateway call itself failed. In that case msgInfo carries the error
             // and resObj stays null.
@@ -173,7 +173,7 @@ namespace RenmeRen.Proc
             reg.StoreId = reqObj.StoreId;
 
             bool result = false;
-            R_Query res = new R_Query();
+            R_Query res;
 
             result = PosBussiness.Query(reg, out res, out msgInfo);
             if (!result)
@@ -255,7 +255,7 @@ namespace RenmeRen.Proc
             reg.GoodsList = reqObj.Attach;
 
             bool result = false;
-            R_Refund res = new R_Refund();
+            R_Refund res;
 
             result = PosBussiness.Refund(reg, out res, out msgInfo);
             if (!result)
