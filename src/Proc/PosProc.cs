@@ -166,16 +166,16 @@ namespace RenmeRen.Proc
 
             // The query is identified by the register's OutTradeNo, which is sent as origOrderNum.
             // StoreId is not serialised.
-            P_Query reg = new P_Query();
-            reg.Terminalid = reqObj.Sktno;
-            reg.OrderNum = reqObj.OutTradeNo;
-            reg.interfaceId = reqObj.InterfaceId;
-            reg.StoreId = reqObj.StoreId;
+            P_Query real_req = new P_Query();
+            real_req.Terminalid = reqObj.Sktno;
+            real_req.OrderNum = reqObj.OutTradeNo;
+            real_req.interfaceId = reqObj.InterfaceId;
+            real_req.StoreId = reqObj.StoreId;
 
             bool result = false;
             R_Query res;
 
-            result = PosBussiness.Query(reg, out res, out msgInfo);
+            result = PosBussiness.Query(real_req, out res, out msgInfo);
             if (!result)
             {
                 return false;
@@ -241,23 +241,23 @@ namespace RenmeRen.Proc
             resObj = null;
             msgInfo = null;
 
-            P_Refund reg = new P_Refund();
-            reg.Terminalid = reqObj.Sktno;
-            reg.OperatorId = reqObj.Operator1;
-            reg.OrderNum = reqObj.OutTradeNo;
+            P_Refund real_req = new P_Refund();
+            real_req.Terminalid = reqObj.Sktno;
+            real_req.OperatorId = reqObj.Operator1;
+            real_req.OrderNum = reqObj.OutTradeNo;
             // RefundNo fills the original order number. OutTradeNo becomes the new refund order
             // number.
-            reg.OrigOrderNum = reqObj.RefundNo;
-            reg.Storeid = reqObj.StoreId;
+            real_req.OrigOrderNum = reqObj.RefundNo;
+            real_req.Storeid = reqObj.StoreId;
             // Same 12-character zero padding as the sale amount.
-            reg.Txamt = reqObj.TotalFee.PadLeft(12, '0');
-            reg.interfaceId = reqObj.InterfaceId;
-            reg.GoodsList = reqObj.Attach;
+            real_req.Txamt = reqObj.TotalFee.PadLeft(12, '0');
+            real_req.interfaceId = reqObj.InterfaceId;
+            real_req.GoodsList = reqObj.Attach;
 
             bool result = false;
             R_Refund res;
 
-            result = PosBussiness.Refund(reg, out res, out msgInfo);
+            result = PosBussiness.Refund(real_req, out res, out msgInfo);
             if (!result)
             {
                 return false;
